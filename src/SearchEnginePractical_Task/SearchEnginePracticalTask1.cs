@@ -1,0 +1,130 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.IO;
+
+namespace SearchEngineExcercise_ConsoleBased
+{
+    class Program
+    {
+        static void Main(string[] args)
+        {
+            if(args.GetLength(0) == 1)
+            {
+                var path = args[0].ToString();
+                List<string> FileNames = new List<string>();
+
+                DirectoryInfo dictInfo = new DirectoryInfo(path);
+                foreach (FileSystemInfo fileInfo in dictInfo.GetFileSystemInfos())
+                {
+                    FileNames.Add(fileInfo.Name);
+                }
+                Console.WriteLine("Files Name Uploaded!\n");
+                Console.WriteLine("Token Generation, Press Enter to Start");
+                Console.ReadKey();
+                Console.WriteLine(DateTime.Now.ToString());
+
+
+                List<KeyValuePair<string, string>> AllWordsTokens = new List<KeyValuePair<string,string>>();
+
+                StreamReader reader = null;
+
+                foreach (var item in FileNames)
+                {
+                    reader = new StreamReader(path+"\\"+ item);
+                    string fileContent = reader.ReadToEnd();
+                    fileContent = fileContent.Replace('\n', ' ');
+                    fileContent = fileContent.Replace('\t', ' ');
+                    fileContent = fileContent.Replace('\r', ' ');
+                    string[] TokensWithSpace = fileContent.Trim().Split(' ');
+                    foreach (var spaceWord in TokensWithSpace)
+                    {
+                        if (spaceWord != "")
+                        {
+                            AllWordsTokens.Add(new KeyValuePair<string, string>(spaceWord, item));
+                        }
+                    }
+                    reader = null;
+                    fileContent = "";
+                }
+                Console.WriteLine("Done, Total Tokens Generator:" + AllWordsTokens.Count.ToString() + " Press Enters to Continue");
+                Console.WriteLine(DateTime.Now.ToString());
+                Console.ReadKey();
+
+                //Second Task - Generating Inverted Index
+                Console.WriteLine("Generate Inverted Index, Press any key to start");
+                Console.WriteLine(DateTime.Now.ToString());
+                Console.ReadKey();
+
+                SortedList<string, List<string>> InvertedIndex = new SortedList<string, List<string>>();
+                foreach (var item in AllWordsTokens)
+                {
+                    if (InvertedIndex.Keys.IndexOf(item.Key) >= 0)
+                    {
+                        InvertedIndex[item.Key].Add(item.Value);
+                    }
+                    else
+                    {
+                        List<string> insert = new List<string>();
+                        insert.Add(item.Value);
+                        InvertedIndex.Add(item.Key, insert);
+                    }
+                }
+                Console.WriteLine("Done, Inverted Index List Created, Total:" + InvertedIndex.Count.ToString() + " (Press any key to continue)");
+                Console.WriteLine(DateTime.Now.ToString());
+                Console.ReadKey();
+
+                //Second Task Search
+                Console.WriteLine("Two Word Query Search,Press any key to Start");
+                Console.WriteLine(DateTime.Now.ToString());
+                Console.ReadKey();
+                List<KeyValuePair<string, string>> SearchList = new List<KeyValuePair<string, string>>();
+                List<string> invertedValuesMatch = new List<string>();
+
+                for (int outer = 45000; outer < InvertedIndex.Count - 1; outer++)
+                {
+                    KeyValuePair<string, List<string>> item1 = InvertedIndex.ElementAt(outer);
+                    for (int inner = 1 + outer; inner < InvertedIndex.Count; inner++)
+                    {
+                        KeyValuePair<string, List<string>> item2 = InvertedIndex.ElementAt(inner);
+                        int value = 0;
+                        for (int innerCounter = 0; innerCounter < item1.Value.Count; innerCounter++)
+                        {
+                            for (int innerCounter2 = 0; innerCounter2 < item2.Value.Count; innerCounter2++)
+                            {
+                                if (item1.Value[innerCounter] == item2.Value[innerCounter2])
+                                {
+                                    if(value == 0)
+                                    {
+                                        value++;
+                                    }
+                                    else
+                                    {
+                                        value++;
+                                        break;
+                                    }
+                                }
+                            }
+                            if (value > 1)
+                            {
+                                value = 0;
+                                break;
+                            }
+                            else
+                    
+                            if (value == 1)
+                            {
+                                SearchList.Add(new KeyValuePair<string, string>(item1.Key,item2.Key));
+                            }
+                        }
+                    }
+                }
+            }
+            else
+            {
+                Console.WriteLine("Please check you Arguments Provided on command line/ remove space from arguement if there is any!");
+                Console.ReadKey();
+            }
+        }
+    }
+}
