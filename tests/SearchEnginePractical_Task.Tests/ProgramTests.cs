@@ -1,0 +1,35 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using Xunit;
+
+namespace SearchEnginePractical_Task.Tests
+{
+    public class ProgramTests
+    {
+        // Runs the built program in a terminal (script gives it one, as Console.ReadKey needs),
+        // presses Enter for each of its prompts and returns what it printed.
+        static string Run(string arguments)
+        {
+            string program = Path.Combine(AppContext.BaseDirectory, "SearchEnginePractical_Task.dll");
+            ProcessStartInfo start = new ProcessStartInfo("script", "-qec \"dotnet " + program + " " + arguments + "\" /dev/null");
+            start.RedirectStandardInput = true;
+            start.RedirectStandardOutput = true;
+            using (Process process = Process.Start(start))
+            {
+                process.StandardInput.Write("\r\r\r\r\r\r\r\r");
+                process.StandardInput.Close();
+                string output = process.StandardOutput.ReadToEnd();
+                process.WaitForExit();
+                return output;
+            }
+        }
+
+        [Fact]
+        public void AsksToCheckTheArgumentsUnlessGivenOne()
+        {
+            Assert.Contains("Please check you Arguments Provided on command line/ remove space from arguement if there is any!", Run(""));
+            Assert.Contains("Please check you Arguments Provided on command line/ remove space from arguement if there is any!", Run("one two"));
+        }
+    }
+}
