@@ -31,7 +31,7 @@ namespace SearchEngineExcercise_ConsoleBased
 
                 foreach (var item in FileNames)
                 {
-                    reader = new StreamReader(path+"\\"+ item);
+                    reader = new StreamReader(Path.Combine(path, item));
                     string fileContent = reader.ReadToEnd();
                     fileContent = fileContent.Replace('\n', ' ');
                     fileContent = fileContent.Replace('\t', ' ');

@@ -25,11 +25,39 @@ namespace SearchEnginePractical_Task.Tests
             }
         }
 
+        // Writes each text into a file of a new temporary folder, runs the program on it and deletes the folder.
+        static string RunOnFolder(params string[] texts)
+        {
+            string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(folder);
+            for (int i = 0; i < texts.Length; i++)
+            {
+                File.WriteAllText(Path.Combine(folder, "file" + i.ToString() + ".txt"), texts[i]);
+            }
+            try
+            {
+                return Run(folder);
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
+        }
+
         [Fact]
         public void AsksToCheckTheArgumentsUnlessGivenOne()
         {
             Assert.Contains("Please check you Arguments Provided on command line/ remove space from arguement if there is any!", Run(""));
             Assert.Contains("Please check you Arguments Provided on command line/ remove space from arguement if there is any!", Run("one two"));
+        }
+
+        [Fact]
+        public void CountsTokensOfAllFilesAndTheirDistinctWords()
+        {
+            string output = RunOnFolder("the cat\r\nsat  on\tmat", "the cat dog\n");
+            Assert.Contains("Done, Total Tokens Generator:8 ", output);
+            Assert.Contains("Done, Inverted Index List Created, Total:6 ", output);
+            Assert.Contains("Two Word Query Search", output);
         }
     }
 }
