@@ -81,7 +81,7 @@ namespace SearchEngineExcercise_ConsoleBased
                 List<KeyValuePair<string, string>> SearchList = new List<KeyValuePair<string, string>>();
                 List<string> invertedValuesMatch = new List<string>();
 
-                for (int outer = 45000; outer < InvertedIndex.Count - 1; outer++)
+                for (int outer = 0; outer < InvertedIndex.Count - 1; outer++)
                 {
                     KeyValuePair<string, List<string>> item1 = InvertedIndex.ElementAt(outer);
                     for (int inner = 1 + outer; inner < InvertedIndex.Count; inner++)
@@ -119,6 +119,13 @@ namespace SearchEngineExcercise_ConsoleBased
                         }
                     }
                 }
+                foreach (var pair in SearchList)
+                {
+                    Console.WriteLine(pair.Key + " " + pair.Value);
+                }
+                Console.WriteLine("Done, Two Word Query Search, Total:" + SearchList.Count.ToString() + " (Press any key to exit)");
+                Console.WriteLine(DateTime.Now.ToString());
+                Console.ReadKey();
             }
             else
             {

@@ -59,5 +59,14 @@ namespace SearchEnginePractical_Task.Tests
             Assert.Contains("Done, Inverted Index List Created, Total:6 ", output);
             Assert.Contains("Two Word Query Search", output);
         }
+
+        [Fact]
+        public void PrintsPairsOfWordsThatShareOneFile()
+        {
+            string output = RunOnFolder("apple berry berry", "cherry", "date elder");
+            Assert.Contains("date elder\r\n", output);
+            Assert.DoesNotContain("apple berry", output);
+            Assert.Contains("Done, Two Word Query Search, Total:1 ", output);
+        }
     }
 }
