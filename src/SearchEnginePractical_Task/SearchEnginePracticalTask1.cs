@@ -15,7 +15,7 @@ namespace SearchEngineExcercise_ConsoleBased
                 List<string> FileNames = new List<string>();
 
                 DirectoryInfo dictInfo = new DirectoryInfo(path);
-                foreach (FileSystemInfo fileInfo in dictInfo.GetFileSystemInfos())
+                foreach (FileSystemInfo fileInfo in dictInfo.GetFiles())
                 {
                     FileNames.Add(fileInfo.Name);
                 }
@@ -61,7 +61,10 @@ namespace SearchEngineExcercise_ConsoleBased
                 {
                     if (InvertedIndex.Keys.IndexOf(item.Key) >= 0)
                     {
-                        InvertedIndex[item.Key].Add(item.Value);
+                        if (!InvertedIndex[item.Key].Contains(item.Value))
+                        {
+                            InvertedIndex[item.Key].Add(item.Value);
+                        }
                     }
                     else
                     {
@@ -112,7 +115,7 @@ namespace SearchEngineExcercise_ConsoleBased
                             }
                             else
                     
-                            if (value == 1)
+                            if (value == 1 && innerCounter == item1.Value.Count - 1)
                             {
                                 SearchList.Add(new KeyValuePair<string, string>(item1.Key,item2.Key));
                             }

@@ -25,11 +25,12 @@ namespace SearchEnginePractical_Task.Tests
             }
         }
 
-        // Writes each text into a file of a new temporary folder, runs the program on it and deletes the folder.
+        // Writes each text into a file of a new temporary folder, beside an empty subfolder that the program
+        // must pass over, runs the program on it and deletes the folder.
         static string RunOnFolder(params string[] texts)
         {
             string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
-            Directory.CreateDirectory(folder);
+            Directory.CreateDirectory(Path.Combine(folder, "subfolder"));
             for (int i = 0; i < texts.Length; i++)
             {
                 File.WriteAllText(Path.Combine(folder, "file" + i.ToString() + ".txt"), texts[i]);
@@ -63,10 +64,10 @@ namespace SearchEnginePractical_Task.Tests
         [Fact]
         public void PrintsPairsOfWordsThatShareOneFile()
         {
-            string output = RunOnFolder("apple berry berry", "cherry", "date elder");
-            Assert.Contains("date elder\r\n", output);
-            Assert.DoesNotContain("apple berry", output);
-            Assert.Contains("Done, Two Word Query Search, Total:1 ", output);
+            // Each pair once; a word twice in one file counts that file once; pairs that share both files are left out.
+            string output = RunOnFolder("apple berry berry date elder", "apple cherry date elder");
+            Assert.Contains("apple berry\r\napple cherry\r\nberry date\r\nberry elder\r\ncherry date\r\ncherry elder\r\n"
+                + "Done, Two Word Query Search, Total:6 ", output);
         }
     }
 }
