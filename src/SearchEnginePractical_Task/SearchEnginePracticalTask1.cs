@@ -51,7 +51,7 @@ namespace SearchEngineExcercise_ConsoleBased
                 Console.WriteLine(DateTime.Now.ToString());
                 Console.ReadKey();
 
-                //Second Task - Generating Inverted Index
+                //Generating Inverted Index
                 Console.WriteLine("Generate Inverted Index, Press any key to start");
                 Console.WriteLine(DateTime.Now.ToString());
                 Console.ReadKey();
@@ -77,7 +77,7 @@ namespace SearchEngineExcercise_ConsoleBased
                 Console.WriteLine(DateTime.Now.ToString());
                 Console.ReadKey();
 
-                //Second Task Search
+                //Two Word Query Search
                 Console.WriteLine("Two Word Query Search,Press any key to Start");
                 Console.WriteLine(DateTime.Now.ToString());
                 Console.ReadKey();
