@@ -11,7 +11,7 @@ namespace SearchEngineExcercise_ConsoleBased
         {
             if(args.GetLength(0) == 1)
             {
-                var path = args[0].ToString();
+                var path = args[0];
                 List<string> FileNames = new List<string>();
 
                 DirectoryInfo dictInfo = new DirectoryInfo(path);
@@ -82,7 +82,6 @@ namespace SearchEngineExcercise_ConsoleBased
                 Console.WriteLine(DateTime.Now.ToString());
                 Console.ReadKey();
                 List<KeyValuePair<string, string>> SearchList = new List<KeyValuePair<string, string>>();
-                List<string> invertedValuesMatch = new List<string>();
 
                 for (int outer = 0; outer < InvertedIndex.Count - 1; outer++)
                 {
