@@ -14,8 +14,8 @@ namespace SearchEngineExcercise_ConsoleBased
                 var path = args[0];
                 List<string> FileNames = new List<string>();
 
-                DirectoryInfo dictInfo = new DirectoryInfo(path);
-                foreach (FileSystemInfo fileInfo in dictInfo.GetFiles())
+                DirectoryInfo directoryInfo = new DirectoryInfo(path);
+                foreach (FileSystemInfo fileInfo in directoryInfo.GetFiles())
                 {
                     FileNames.Add(fileInfo.Name);
                 }
@@ -89,32 +89,32 @@ namespace SearchEngineExcercise_ConsoleBased
                     for (int inner = 1 + outer; inner < InvertedIndex.Count; inner++)
                     {
                         KeyValuePair<string, List<string>> item2 = InvertedIndex.ElementAt(inner);
-                        int value = 0;
+                        int sharedFiles = 0;
                         for (int innerCounter = 0; innerCounter < item1.Value.Count; innerCounter++)
                         {
                             for (int innerCounter2 = 0; innerCounter2 < item2.Value.Count; innerCounter2++)
                             {
                                 if (item1.Value[innerCounter] == item2.Value[innerCounter2])
                                 {
-                                    if(value == 0)
+                                    if(sharedFiles == 0)
                                     {
-                                        value++;
+                                        sharedFiles++;
                                     }
                                     else
                                     {
-                                        value++;
+                                        sharedFiles++;
                                         break;
                                     }
                                 }
                             }
-                            if (value > 1)
+                            if (sharedFiles > 1)
                             {
-                                value = 0;
+                                sharedFiles = 0;
                                 break;
                             }
                             else
                     
-                            if (value == 1 && innerCounter == item1.Value.Count - 1)
+                            if (sharedFiles == 1 && innerCounter == item1.Value.Count - 1)
                             {
                                 SearchList.Add(new KeyValuePair<string, string>(item1.Key,item2.Key));
                             }
