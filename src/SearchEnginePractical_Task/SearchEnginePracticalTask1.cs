@@ -15,7 +15,7 @@ namespace SearchEngineExcercise_ConsoleBased
                 List<string> FileNames = new List<string>();
 
                 DirectoryInfo directoryInfo = new DirectoryInfo(path);
-                foreach (FileSystemInfo fileInfo in directoryInfo.GetFiles())
+                foreach (FileInfo fileInfo in directoryInfo.GetFiles())
                 {
                     FileNames.Add(fileInfo.Name);
                 }
