@@ -112,12 +112,10 @@ namespace SearchEngineExcercise_ConsoleBased
                                 sharedFiles = 0;
                                 break;
                             }
-                            else
-                    
-                            if (sharedFiles == 1 && innerCounter == item1.Value.Count - 1)
-                            {
-                                SearchList.Add(new KeyValuePair<string, string>(item1.Key,item2.Key));
-                            }
+                        }
+                        if (sharedFiles == 1)
+                        {
+                            SearchList.Add(new KeyValuePair<string, string>(item1.Key,item2.Key));
                         }
                     }
                 }
